@@ -854,7 +854,6 @@ namespace PDFLib
                 // label value stays empty.
                 if (dtText.Rows.Count > 1)
                 {
-                    ExcelPackage.LicenseContext = LicenseContext.Commercial;
                     using (ExcelPackage excel = new ExcelPackage())
                     {
 

@@ -47,5 +47,13 @@ namespace PDFLib
         public string pdfFileName { get; set; }
         public List<page> pages { get; set; }
     }
+    /// <summary>
+    /// A fragment's vertical span, queued by PDFCommon.updateRowIndex while it groups rows.
+    /// </summary>
+    public class Item
+    {
+        public int Top { get; set; }
+        public int Bottom { get; set; }
+    }
 
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Web.Services;
 using Sce.Pss.Core;
 using Sce.Pss.Core.Environment;
 using Sce.Pss.Core.Input;

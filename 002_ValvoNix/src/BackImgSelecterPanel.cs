@@ -122,6 +122,7 @@ namespace ValvoNix
 
 		public  void HandlebackImgSelecterButtonAction (object sender, TouchEventArgs e)
 		{
+			s.chooseImageBackground();
 
 		}
 	}

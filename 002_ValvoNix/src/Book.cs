@@ -156,6 +156,13 @@ namespace ValvoNix
 		public const int BOOK_NET = 0xFFFF;
 		public const int BOOK_UNKNOWN = 0xFF0000;
 
+		public enum BoookType
+		{
+			LocalBook = BOOK_LOCAL,
+			NetBook = BOOK_NET,
+			UnknownBook = BOOK_UNKNOWN,
+		}
+
 		private FileStream fs;
 		private Epub tmpe;
 

@@ -2,7 +2,7 @@ using Sce.Pss.HighLevel.UI;
 using Sce.Pss.Core.Input;
 using Sce.Pss.Core.Graphics;
 using Sce.Pss.Core.Imaging;
-using ConfigStorage;
+using static ValvoNix.ConfigStorage;
 
 namespace ValvoNix
 {

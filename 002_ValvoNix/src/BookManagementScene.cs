@@ -22,6 +22,11 @@ namespace ValvoNix
 		public const int SYNC_ING = 2;
 		public const int SYNC_NOTASK = 3;
 
+		public enum BookSyncStatus
+		{
+			UnknownStatus,
+		}
+
 
 		private BusyDialogStyle1 checkwaitDlg;
 		private BusyDialogStyle1 syncDlg;

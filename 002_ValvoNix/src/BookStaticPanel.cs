@@ -1,7 +1,6 @@
 using System;
 using Sce.Pss.HighLevel.UI;
 using Sce.Pss.Core.Imaging;
-using Epub;
 using Sce.Pss.Core.Graphics;
 using System.Threading;
 

@@ -217,6 +217,13 @@ namespace ValvoNix
 			refreshPreview();
 		}
 		
+		//Same as tapping the image box: image checked, colour unchecked, preview refreshed
+		public void chooseImageBackground()
+		{
+			imgCheckBox.Checked = true;
+			HandleCheckBoxChangedAction(imgCheckBox, null);
+		}
+
 		//Back to default setting
 		private void HandleresetDefaultButtonAction(object sender, TouchEventArgs e)
 		{

@@ -194,7 +194,7 @@ namespace ValvoNix
 				while ((line=reader.ReadLine ()) != null) {
 					line += "\n";
 					byte[] bLine = System.Text.Encoding.UTF8.GetBytes (line);
-					sw.WriteLine (line);
+					sw.Write (line);
 				}
 
 				sw.Flush ();

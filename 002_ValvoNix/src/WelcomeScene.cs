@@ -106,6 +106,7 @@ public class WelcomeScene : Scene
         	this.importBook.ButtonAction += new EventHandler<TouchEventArgs>(HandleImportBookButtonAction);
 			this.aboutButton.ButtonAction += new EventHandler<TouchEventArgs>(HandleAboutButtonAction);
 			this.settingsButton.ButtonAction += new EventHandler<TouchEventArgs>(HandleSettingsButtonAction);
+			this.helpButton.ButtonAction += new EventHandler<TouchEventArgs>(HandleHelpButtonAction);
 			
 			// Fills each cell. The updater casts to BookSelecterItem, so it relies on the creator
 			// on the next line producing that type.
@@ -166,6 +167,7 @@ public class WelcomeScene : Scene
         }
         private void HandleHelpButtonAction(System.Object sender, TouchEventArgs e)
         {
+            UISystem.SetScene(new HelpScene(this), new CrossFadeTransition(300, CrossFadeTransitionInterpolator.Linear));
         
         }
 		/// <summary>
