@@ -212,7 +212,6 @@ namespace Sce.Pss.Core.Imaging
         {
             Path = filename;
             Size = size;
-            Style = style;
         }
 
         public Font(FontAlias alias, int size, FontStyle style) : this(alias.ToString(), size, style)
@@ -222,8 +221,6 @@ namespace Sce.Pss.Core.Imaging
         public string Path { get; }
 
         public int Size { get; }
-
-        public FontStyle Style { get; }
     }
 }
 
@@ -242,16 +239,11 @@ namespace Sce.Pss.Core.Input
         Triangle = 1 << 7,
         L = 1 << 8,
         R = 1 << 9,
-        Start = 1 << 10,
-        Select = 1 << 11,
     }
 
     public struct GamePadData
     {
-        public GamePadButtons Buttons;
         public GamePadButtons ButtonsDown;
-        public GamePadButtons ButtonsUp;
-        public float AnalogLeftX;
         public float AnalogLeftY;
     }
 
@@ -261,7 +253,7 @@ namespace Sce.Pss.Core.Input
         public static GamePadData GetData(int deviceIndex)
         {
             GamePadButtons buttons = Sce.Pss.Core.Environment.Device.NextButtons();
-            return new GamePadData { Buttons = buttons, ButtonsDown = buttons };
+            return new GamePadData { ButtonsDown = buttons };
         }
     }
 

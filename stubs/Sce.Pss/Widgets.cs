@@ -101,7 +101,6 @@ namespace Sce.Pss.HighLevel.UI
     {
         public TouchEventType Type { get; set; }
         public Vector2 WorldPosition { get; set; }
-        public Vector2 LocalPosition { get; set; }
     }
 
     public class TouchEventCollection : List<TouchEvent>
@@ -235,8 +234,7 @@ namespace Sce.Pss.HighLevel.UI
         /// <summary>A Down or Up touch on this widget; the Up of a tap is at the same point.</summary>
         internal virtual void Touch(TouchEventType type, Vector2 point)
         {
-            Vector2 world = WorldPosition;
-            TouchEvent touchEvent = new TouchEvent { Type = type, WorldPosition = point, LocalPosition = new Vector2(point.X - world.X, point.Y - world.Y) };
+            TouchEvent touchEvent = new TouchEvent { Type = type, WorldPosition = point };
             TouchEventReceived?.Invoke(this, new TouchEventArgs(new TouchEventCollection { touchEvent }));
         }
 
@@ -350,12 +348,6 @@ namespace Sce.Pss.HighLevel.UI
 
     public class SliderValueChangeEventArgs : EventArgs
     {
-        public SliderValueChangeEventArgs(float value)
-        {
-            Value = value;
-        }
-
-        public float Value { get; }
     }
 
     public class Slider : Widget
@@ -386,7 +378,7 @@ namespace Sce.Pss.HighLevel.UI
             Value = value;
             if (ValueChangeEventEnabled)
             {
-                ValueChanging?.Invoke(this, new SliderValueChangeEventArgs(value));
+                ValueChanging?.Invoke(this, new SliderValueChangeEventArgs());
             }
         }
 
@@ -418,13 +410,11 @@ namespace Sce.Pss.HighLevel.UI
 
     public class PopupSelectionChangedEventArgs : EventArgs
     {
-        public PopupSelectionChangedEventArgs(int oldIndex, int newIndex)
+        public PopupSelectionChangedEventArgs(int newIndex)
         {
-            OldIndex = oldIndex;
             NewIndex = newIndex;
         }
 
-        public int OldIndex { get; }
         public int NewIndex { get; }
     }
 
@@ -448,9 +438,8 @@ namespace Sce.Pss.HighLevel.UI
             int index = ListItems.IndexOf(text);
             if (index >= 0)
             {
-                int old = SelectedIndex;
                 SelectedIndex = index;
-                SelectionChanged?.Invoke(this, new PopupSelectionChangedEventArgs(old, index));
+                SelectionChanged?.Invoke(this, new PopupSelectionChangedEventArgs(index));
             }
         }
 
@@ -470,18 +459,15 @@ namespace Sce.Pss.HighLevel.UI
         }
     }
 
+    /// <summary>Its animation is not drawn.</summary>
     public class BusyIndicator : Widget
     {
-        public bool Running { get; private set; }
-
         public void Start()
         {
-            Running = true;
         }
 
         public void Stop()
         {
-            Running = false;
         }
     }
 
@@ -494,7 +480,6 @@ namespace Sce.Pss.HighLevel.UI
         public float PanelY { get; set; }
         public UIColor PanelColor { get; set; }
         public bool HorizontalScroll { get; set; }
-        public bool VerticalScroll { get; set; } = true;
         public ScrollBarVisibility ScrollBarVisibility { get; set; }
     }
 
