@@ -67,7 +67,7 @@ namespace Sce.Pss.Core.Environment
     /// The handheld: lines on standard input, coordinates on the 960x544 screen.
     /// touch X Y, drag X1 Y1 X2 Y2, press BUTTON, type TEXT, screen, quit.
     /// </summary>
-    public static class Device
+    internal static class Device
     {
         private static readonly Queue<string> lines = new Queue<string>();
         private static Thread reader;
@@ -76,7 +76,7 @@ namespace Sce.Pss.Core.Environment
         private static Sce.Pss.Core.Input.GamePadButtons pendingButtons;
 
         /// <summary>True while a command still has frames to play, such as the Up of a tap.</summary>
-        public static bool Busy
+        internal static bool Busy
         {
             get { lock (pendingTouches) { return pendingTouches.Count > 0 || pendingButtons != 0; } }
         }
@@ -110,7 +110,7 @@ namespace Sce.Pss.Core.Environment
         }
 
         /// <summary>Plays one device command; a tap's Down comes on the next frame, its Up on the one after.</summary>
-        public static void Command(string line)
+        internal static void Command(string line)
         {
             string[] words = line.Trim().Split(' ', 2);
             string[] args = words.Length > 1 ? words[1].Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
