@@ -113,6 +113,7 @@ namespace PDFLib
                         {
                             Document sourceDocument = null;
                             PdfImportedPage importedPage = null;
+                            FileStream targetPageStream = null;
                             // Hold each page's Text in a List
                             List<PdfTextFindCollection> lstText = new List<PdfTextFindCollection>();
                             List<page> lstPages = objFile.pages;
@@ -135,7 +136,8 @@ namespace PDFLib
                                     // Initialize a new document. 
                                     sourceDocument = new Document(readerInputPdf.GetPageSizeWithRotation(pageNo));
                                     // Make a copy of the document. 
-                                    PdfCopy pdfCopyProvider = new PdfCopy(sourceDocument, new System.IO.FileStream(strTargetPage, FileMode.Create));
+                                    targetPageStream = new System.IO.FileStream(strTargetPage, FileMode.Create);
+                                    PdfCopy pdfCopyProvider = new PdfCopy(sourceDocument, targetPageStream);
                                     // Open the document 
                                     sourceDocument.Open();
 
@@ -226,6 +228,13 @@ namespace PDFLib
                                 }
                                 catch (Exception ex)
                                 {
+                                    // The page's single-page copy is closed and deleted, as it is
+                                    // after a page that succeeds.
+                                    if (targetPageStream != null)
+                                    {
+                                        targetPageStream.Close();
+                                        File.Delete(targetPageStream.Name);
+                                    }
                                     // An out-of-memory failure on a page is retried exactly once.
                                     // The page index is recorded, memory is collected, there is a
                                     // 60-second wait, and the index is decremented. Any other
@@ -278,8 +287,8 @@ namespace PDFLib
                             }
                             //Upload to FTP
                             uploadFiletoFtp(strFileFinish, userId, pdfId, jsonFolderName);
-                            // Callbacks go out only after both uploads. A failed upload is
-                            // swallowed, so callbacks still go out after it.
+                            // Callbacks go out only after both uploads. A failed upload ends the
+                            // call with its error, before the finish file and the callbacks.
                             CallUrl(userId, pdfId, jsonname);
                             readerInputPdf.Close();
                             #endregion
@@ -320,6 +329,7 @@ namespace PDFLib
                         try
                         {
                             WebResponse myWebResponse = myWebRequest.GetResponse();
+                            myWebResponse.Close();
                         }
                         catch (Exception ex)
                         {
@@ -511,7 +521,11 @@ namespace PDFLib
             {
                 check = true;
             }
-            else if (!(Text_Right - fMagin_l >= fLeft && Text_Right <= fRight && (Text_Bottom - iMagin) >= fTop && Text_Bottom <= fBottom))
+            else if (Text_Right - fMagin_l >= fLeft && Text_Right <= fRight && (Text_Bottom - iMagin) >= fTop && Text_Bottom <= fBottom)
+            {
+                check = true;
+            }
+            else
             {
                 if (fLeft >= Text_Left && fLeft <= Text_Right - fMagin_l && Text_Top >= fTop && Text_Top <= fBottom - iMagin)
                 {
@@ -839,7 +853,7 @@ namespace PDFLib
                 // Closes up column numbers that were left empty by the centre pass, so spreadsheet
                 // columns run 1..n without blank columns. Example: when column 2 ends up empty,
                 // columns 3 and 4 become 2 and 3.
-                for (int i = 1; i <= indexcol; i++)
+                for (int i = indexcol; i >= 1; i--)
                 {
                     if (dtText.Select(string.Format("col_index={0}", i)).Length == 0)
                     {
@@ -906,8 +920,8 @@ namespace PDFLib
                         {
                             FileInfo excelFile = new FileInfo(strFilePath);
                             excel.SaveAs(excelFile);
-                            strOutput = Path.GetFileName(strFilePath);
                             uploadFiletoFtp(strFilePath, UserId, pdfID, "");
+                            strOutput = Path.GetFileName(strFilePath);
                         }
                     }// end excel
                 }
@@ -951,6 +965,7 @@ namespace PDFLib
         private void uploadFiletoFtp(string input, string userId, string pdfId,string jsonFolder)
         {
             FileStream fs = null;
+            Stream strm = null;
             try
             {
                 FileInfo finput = new FileInfo(input);
@@ -965,13 +980,13 @@ namespace PDFLib
                 request.KeepAlive = true;
                 request.Method = WebRequestMethods.Ftp.UploadFile;
                 request.ContentLength = finput.Length;
-                // The file is streamed in 2 KB chunks. Upload errors are swallowed, so the caller
-                // carries on as if the upload succeeded.
+                // The file is streamed in 2 KB chunks. An upload error is thrown on to the caller
+                // once the streams are closed.
                 int buffLength = 2048;
                 byte[] buff = new byte[buffLength];
                 fs = finput.OpenRead();
                 int contentLen;
-                Stream strm = request.GetRequestStream();
+                strm = request.GetRequestStream();
                 contentLen = fs.Read(buff, 0, buffLength);
                 while (contentLen != 0)
                 {
@@ -983,10 +998,15 @@ namespace PDFLib
             }
             catch
             {
+                if (strm != null)
+                {
+                    strm.Close();
+                }
                 if (fs != null)
                 {
                     fs.Close();
                 }
+                throw;
             }
         }
         private void downloadFileFromFtp(string strTargertFolder, string strOutPutFile, string userID, string pdfID, string jsonFolder)
@@ -1008,8 +1028,8 @@ namespace PDFLib
                         request.UsePassive = true;
                         request.KeepAlive = true;
                         request.Method = WebRequestMethods.Ftp.DownloadFile;
-                        Stream ftpStream = (request.GetResponse() as FtpWebResponse).GetResponseStream();
-
+                        using (FtpWebResponse response = request.GetResponse() as FtpWebResponse)
+                        using (Stream ftpStream = response.GetResponseStream())
                         using (Stream fileStream = File.Create(strOutPutFile))
                         {
                             CopyStream(ftpStream, fileStream);
@@ -1019,6 +1039,9 @@ namespace PDFLib
                     }
                     catch (Exception ex)
                     {
+                        // A file cut short by a failed transfer is not kept, so the PDF is
+                        // downloaded again on the next call.
+                        File.Delete(strOutPutFile);
                         if (ex.Message.ToString().Contains("Unable to connect to the remote server") && i < 2)
                         {
                             Thread.Sleep(1000);

@@ -26,8 +26,8 @@ namespace ValvoNix
 		}
 		
 		/// <summary>
-		/// Call once per item: each call adds another ButtonAction handler, so calling it twice
-		/// would run the jump twice and hide the dialog twice per press.
+		/// The ButtonAction handler is removed before it is added, so an item updated again still
+		/// runs the jump and hides the dialog once per press.
 		/// </summary>
 		public void initilizeContent(BookLabel bl , Dialog parent){
 			blabel = bl;
@@ -36,6 +36,7 @@ namespace ValvoNix
 			// the default ToString of addtime.
 			labelInfo.Text = "第"+bl.recordPage+" 页:   " + bl.preview;
 			dateLabel.Text = bl.addtime.ToString();
+			jumpToPageButton.ButtonAction -= this.HandleJumpToButtionAction;
 			jumpToPageButton.ButtonAction += this.HandleJumpToButtionAction;
 			
 		}

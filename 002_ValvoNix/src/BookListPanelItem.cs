@@ -66,8 +66,8 @@ namespace ValvoNix
         }
 
         /// <summary>
-        /// Detaches the current widgets and builds a new set, so repeated binding never stacks
-        /// handlers on one button.
+        /// Detaches and disposes the current widgets, their fonts and images, and builds a new set,
+        /// so repeated binding never stacks handlers on one button.
         /// </summary>
         private void resetWidgetStatus()
         {
@@ -75,6 +75,15 @@ namespace ValvoNix
             RemoveChild(fileInfoLabel);
             RemoveChild(cbox);
             RemoveChild(operateButton);
+            background.Image.Dispose();
+            fileInfoLabel.Font.Dispose();
+            operateButton.TextFont.Dispose();
+            operateButton.CustomImage.BackgroundNormalImage.Dispose();
+            operateButton.CustomImage.BackgroundPressedImage.Dispose();
+            background.Dispose();
+            fileInfoLabel.Dispose();
+            cbox.Dispose();
+            operateButton.Dispose();
 
 
             InitializeWidget();

@@ -238,10 +238,10 @@ namespace ValvoNix
 			// Gamepad shortcuts are off for the whole check. Both the success and failure paths
 			// turn them back on.
 			disableGamepad = true;
-			// Waits until OnUpdate has consumed the previous result. Otherwise a second check
-			// could overwrite a SUCCESS or FAIL before it is shown, and the dialog would never
-			// hide.
-			while(checkRes != CHECK_NOTASK)
+			// Waits until OnUpdate has consumed the previous result, and claims the status in the
+			// same step. Otherwise a second check could overwrite a SUCCESS or FAIL before it is
+			// shown, and the dialog would never hide.
+			while(Interlocked.CompareExchange(ref checkRes, CHECK_ING, CHECK_NOTASK) != CHECK_NOTASK)
 			{
 				Thread.Sleep(100);
 			}
@@ -320,7 +320,7 @@ namespace ValvoNix
 			// syncStatus, so a second download waits until the first result has been shown.
 			disableGamepad = true;
 			System.Console.WriteLine (syncStatus);
-			while(syncStatus != SYNC_NOTASK)
+			while(Interlocked.CompareExchange(ref syncStatus, SYNC_ING, SYNC_NOTASK) != SYNC_NOTASK)
 			{
 				Thread.Sleep(100);
 			}
@@ -342,7 +342,7 @@ namespace ValvoNix
 		{
 			disableGamepad = true;
 			System.Console.WriteLine (syncStatus);
-			while(syncStatus != SYNC_NOTASK)
+			while(Interlocked.CompareExchange(ref syncStatus, SYNC_ING, SYNC_NOTASK) != SYNC_NOTASK)
 			{
 				Thread.Sleep(100);
 			}

@@ -107,21 +107,33 @@ namespace ValvoNix
 		{
 			int requestingPage=pageIndex;
 			int targetBuffer= bufferIndex;
-			// Status and loadedPages are shared with the UI thread without locks; the page number
-			// is written before T_PAGELOADED so the UI sees the finished label.
+			// Status and loadedPages are shared with the UI thread; the page number is written
+			// before T_PAGELOADED so the UI sees the finished label. A slot that requestPage gave
+			// another page meanwhile keeps T_REQUESTING, and the loop loads that page next.
 			requestStatus[targetBuffer] =T_REQUESTING;
 
 			Console.WriteLine("Starting request page! "+requestingPage);
 			string labelContent=bookManager.requestPageContent(requestingPage);		
 			while (labelContent==null)
 			{
-				loadedPages[targetBuffer]=NO_PAGES;
+				int heldPage=Interlocked.CompareExchange(ref loadedPages[targetBuffer],NO_PAGES,requestingPage);
+				if (heldPage!=requestingPage&&(heldPage!=NO_PAGES||!threadTrigger))
+				{
+					return;
+				}
 				labelContent=bookManager.requestPageContent(requestingPage);
 			}
 				
-			(pageBuffer[targetBuffer].getPages() as Label).Text=labelContent;
-			loadedPages[targetBuffer]=requestingPage;
-			requestStatus[targetBuffer]=T_PAGELOADED;
+			lock (this)
+			{
+				if (loadedPages[targetBuffer]!=requestingPage&&loadedPages[targetBuffer]!=NO_PAGES)
+				{
+					return;
+				}
+				(pageBuffer[targetBuffer].getPages() as Label).Text=labelContent;
+				loadedPages[targetBuffer]=requestingPage;
+				requestStatus[targetBuffer]=T_PAGELOADED;
+			}
 			Console.WriteLine("Page "+requestingPage + " loaded in buffer " +targetBuffer);
 		}
 		
@@ -148,8 +160,8 @@ namespace ValvoNix
 		
 
 		/// <summary>
-		/// Synchronized so two page requests cannot overlap; the worker thread does not take this
-		/// lock.
+		/// Synchronized so two page requests cannot overlap; the worker thread takes the same lock
+		/// to store a loaded page.
 		/// </summary>
 		[MethodImpl (MethodImplOptions.Synchronized)]
 		public void requestPage(int requestPageIdx)
@@ -159,8 +171,11 @@ namespace ValvoNix
 			if (currentBufferFront!=-1)
 			{
 				// The page that was in front stays cached as a neighbour and is hidden until shown
-				// again.
-				requestStatus[currentBufferFront]=T_PAGE_INCACHE;
+				// again; one still loading keeps loading.
+				if (requestStatus[currentBufferFront]!=T_REQUESTING)
+				{
+					requestStatus[currentBufferFront]=T_PAGE_INCACHE;
+				}
 				pageBuffer[currentBufferFront].getPages().Visible=false;//重置panel切换时移除widget
 				prevBufferinFont= currentBufferFront;
 				GC.Collect();
@@ -189,7 +204,11 @@ namespace ValvoNix
 							//如果有页则直接显示页
 							currentBufferFront=i;
 							prevPageinBuffer=i;
-							requestStatus[i]=T_PAGELOADED;
+							// A slot still loading its page shows the loading page until it is done.
+							if (requestStatus[i]!=T_REQUESTING)
+							{
+								requestStatus[i]=T_PAGELOADED;
+							}
 							Console.WriteLine("Page hit Cache! "+ i);
 						} 
 					}
@@ -206,10 +225,10 @@ namespace ValvoNix
 					{
 						if (cachePages[loadj]<=bookManager.MaxPage||bookManager.MaxPage==-1)
 						{
-							requestStatus[loadi]=T_REQUESTING;
 							// Writing the target page here is what the worker reads to know what
-							// to fetch.
+							// to fetch, so it is written before the status that starts the load.
 							loadedPages[loadi]=cachePages[loadj];
+							requestStatus[loadi]=T_REQUESTING;
 							Console.WriteLine("Buffer "+loadi+" will load Page "+cachePages[loadj]);
 
 							// The front slot switches to the requested page even while it is still

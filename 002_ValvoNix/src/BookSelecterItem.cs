@@ -136,6 +136,9 @@ namespace ValvoNix
 		private void resetWidgetStatus ()
 		{
 			this.RemoveChild (btn);
+			this.RemoveChild (ImageBox_1);
+			btn.Dispose ();
+			ImageBox_1.Dispose ();
 			this.InitializeWidget ();
 		}
 		

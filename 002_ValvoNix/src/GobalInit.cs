@@ -37,8 +37,7 @@ namespace ValvoNix
 
 
 
-            // The second argument is an int above 1, not a 0 to 1 fraction like the others.
-            localBookColor = new UIColor(1f, 0x15, 1f, 0.5f);
+            localBookColor = new UIColor(1f, 0x15 / 255f, 1f, 0.5f);
             newBookColor = new UIColor(251 / 255f, 51 / 255f, 206 / 255f, 0.8f);
             testBackground = new UIColor(128 / 255f, 204 / 255f, 95 / 255f, 1f);
 

@@ -172,7 +172,7 @@ namespace ValvoNix
 			UISystem.SetScene(parent, transition);
 		}
 		/// <summary>
-		/// Frees the flag images after the scene has been left. The scene cannot be shown again
+		/// Frees the scene's images after it has been left. The scene cannot be shown again
 		/// afterwards, because its image boxes and assets are disposed.
 		/// </summary>
 		public void HandleTransitionStoppedAction(object sender, EventArgs e)
@@ -202,6 +202,9 @@ namespace ValvoNix
 				image.UnloadFromCache();
 				image.Dispose();
 			}
+            backGroundImageBox.Image.Dispose();
+            returnButtonBackImageBox.Image.Dispose();
+            OKImageBox.Image.Dispose();
             // Forces a collection so the texture memory just released is reclaimed right away, not
             // at some later collection.
             System.GC.Collect();

@@ -293,8 +293,10 @@ namespace ValvoNix
                 // MaxPage comes from the shared reader and is only valid once IsLoaded is true, so
                 // the per-page step is set here rather than in the constructor. With MaxPage 200
                 // the step is 0.005, and page 100 puts the bar at 0.5. Until this runs the step is
-                // 0, so every earlier progress update leaves the bar at 0.
-                minProgressBarinterval = 1.0f / this.txtbookmanager.MaxPage;
+                // 0, so every earlier progress update leaves the bar at 0; the bar is redrawn here
+                // for the page already shown. A single-page book (MaxPage 0) keeps the step at 1.
+                minProgressBarinterval = 1.0f / Math.Max(1, this.txtbookmanager.MaxPage);
+                progressBar.Progress = currentPage * minProgressBarinterval;
                 isLoaded = true;
             }
         }

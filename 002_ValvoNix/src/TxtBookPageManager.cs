@@ -8,7 +8,7 @@ using System.Threading;
 namespace ValvoNix
 {
     /// <summary>
-    /// Splits the current book into pages on a thread-pool thread; readers should check IsLoaded
+    /// Splits the current book into pages on a thread of its own; readers should check IsLoaded
     /// before relying on MaxPage or the page count.
     /// </summary>
     public class TxtBookPageManager
@@ -58,16 +58,22 @@ namespace ValvoNix
         }
 
         /// <summary>
-        /// Clears all state before queuing the split, so pages from an earlier book never mix with
-        /// this one.
+        /// Stops and waits for an earlier split, then clears all state before starting the split,
+        /// so pages from an earlier book never mix with this one.
         /// </summary>
         public void initializeBook( Book currentBook )
         {
             System.GC.Collect();
             threadTrigger = false;
+            if ( genPageThread != null )
+            {
+                genPageThread.Join();
+            }
             this.currentBook = currentBook;
             resetAllStates();
-            ThreadPool.QueueUserWorkItem( new WaitCallback( speratetoPage ) );
+            genPageThread = new Thread( speratetoPage );
+            genPageThread.IsBackground = true;
+            genPageThread.Start();
         }
 
         public void resetAllStates()
@@ -102,7 +108,10 @@ namespace ValvoNix
                 {
                     break;
                 }
-                pageContentMaps.Add( currentPage, pageContent );
+                lock ( pageContentMaps )
+                {
+                    pageContentMaps.Add( currentPage, pageContent );
+                }
                 currentPage++;
             }
             if ( threadTrigger )
@@ -215,7 +224,10 @@ namespace ValvoNix
 
         public string requestPageContent( int pageIdx )
         {
-            return pageContentMaps.ContainsKey( pageIdx ) ? pageContentMaps[pageIdx] : null;
+            lock ( pageContentMaps )
+            {
+                return pageContentMaps.ContainsKey( pageIdx ) ? pageContentMaps[pageIdx] : null;
+            }
         }
 
         ~TxtBookPageManager()

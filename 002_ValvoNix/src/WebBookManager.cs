@@ -150,13 +150,19 @@ namespace ValvoNix
 				// unknown, is copied as raw bytes.
 				if(b.bookFormat == Book.BOOKFORMAT_TXT){
 					StreamReader sr = getWebData (bookpath);
-					storetoLocal (b.BookName, sr);
-					sr.Close ();
+					try {
+						storetoLocal (b.BookName, sr);
+					} finally {
+						sr.Close ();
+					}
 				}else { 
 					
 				BinaryReader br = getWebBinData (bookpath);
-				storetoLocal (b.BookName, br);
-				br.Close ();
+				try {
+					storetoLocal (b.BookName, br);
+				} finally {
+					br.Close ();
+				}
 				}
 			return true;
 			}else{
@@ -183,9 +189,10 @@ namespace ValvoNix
 		private bool storetoLocal ( string bookname, StreamReader reader)
 		{
 			string b = localPathFor (bookname);
+			FileStream fs = null;
 			try {
 				
-				FileStream fs = File.Open (b, FileMode.Create);
+				fs = File.Open (b, FileMode.Create);
 				
 				StreamWriter sw = new StreamWriter (fs);
 
@@ -203,6 +210,9 @@ namespace ValvoNix
 				
 			} catch (Exception e) {
 				Console.WriteLine (e.ToString ());
+				if (fs != null) {
+					fs.Close ();
+				}
 				throw e;
 			}
 		}
@@ -210,9 +220,10 @@ namespace ValvoNix
 		private bool storetoLocal ( string bookname, BinaryReader reader)
 		{
 			string b = localPathFor (bookname);
+			FileStream fs = null;
 			try {
 				
-				FileStream fs = File.Open (b, FileMode.Create);
+				fs = File.Open (b, FileMode.Create);
 				
 				BinaryWriter bw = new BinaryWriter (fs);
 
@@ -231,6 +242,9 @@ namespace ValvoNix
 				
 			} catch (Exception e) {
 				Console.WriteLine (e.ToString ());
+				if (fs != null) {
+					fs.Close ();
+				}
 					throw e;
 			}
 		}

@@ -221,6 +221,10 @@ namespace Sce.Pss.Core.Imaging
         public string Path { get; }
 
         public int Size { get; }
+
+        public void Dispose()
+        {
+        }
     }
 }
 

@@ -151,6 +151,12 @@ namespace PDFLib.Tests
             Assert.False(Directory.Exists(Path.Combine(server.Root, "u3")));
             string log = Path.Combine(client + "PDFData", "u3", "missing", "Error_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
             Assert.Contains("WebException", File.ReadAllText(log));
+
+            // A result that can't be uploaded is an error: no finish marker follows it.
+            server.Upload("u5", "invoice", "text", TextLabel);
+            Directory.CreateDirectory(Path.Combine(server.Root, "u5", "invoice", "json", "text_result.json"));
+            Assert.NotEqual("1", common.GetPDFText(client, "u5", "invoice", "text"));
+            Assert.False(File.Exists(Path.Combine(server.Root, "u5", "invoice", "json", "text_finish.txt")));
         }
     }
 }

@@ -83,6 +83,7 @@ namespace ValvoNix.Tests
                 {
                     Assert.Contains("image=" + cover, screen);
                 }
+                Assert.DoesNotMatch(@"ImageBox_1 \[[^\]]*\]\n", screen);
                 h.Tap(" aboutButton [");
                 Assert.Contains("dialog AboutDialog", h.Screen());
                 h.Tap(" returnButton [");
@@ -139,6 +140,7 @@ namespace ValvoNix.Tests
                 h.Tap(Txt);
                 WaitPage(h, 4);
                 Assert.Equal(fourth, PageText(h));
+                h.Until(screen => h.Line(" progressBar [").EndsWith("progress=0.4"));
             }
         }
 
