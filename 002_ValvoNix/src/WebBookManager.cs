@@ -212,6 +212,7 @@ namespace ValvoNix
 				Console.WriteLine (e.ToString ());
 				if (fs != null) {
 					fs.Close ();
+					File.Delete (b);
 				}
 				throw e;
 			}
@@ -244,6 +245,7 @@ namespace ValvoNix
 				Console.WriteLine (e.ToString ());
 				if (fs != null) {
 					fs.Close ();
+					File.Delete (b);
 				}
 					throw e;
 			}
