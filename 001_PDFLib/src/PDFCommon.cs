@@ -376,11 +376,9 @@ namespace PDFLib
             float fTop = top * oSize.Height;
             float fBottom = bottom * oSize.Height;
 
-            float x = fLeft;
-            float y = fTop;
             float width = fRight - fLeft;
             float height = fBottom - fTop;
-            RectangleF cropArea = new RectangleF(x, y, width, height);
+            RectangleF cropArea = new RectangleF(fLeft, fTop, width, height);
             strOutput = doc.Pages[0].ExtractText(cropArea);
             // Drops everything up to and including the marker text that Spire can put at the start
             // of extracted text. A match at index 0 is not stripped.
@@ -690,8 +688,6 @@ namespace PDFLib
                         int LeftTemp = (int)dr["Right"] + fmargin;
                         // Merge group: the fragment itself goes in first, then each fragment to
                         // its right, so the line ordering below can see all of them.
-                        int iBottom = (int)dr["Bottom"];
-                        int iTop = (int)dr["Top"];
                         DataRow[] drright = dtText.Select(string.Format("Left <={0} and row_index={1}  and status =1", LeftTemp, dr["row_index"]), "Top ASC,Left ASC");
 
                         DataTable dtGroupText = dtText.Clone();
@@ -947,12 +943,9 @@ namespace PDFLib
                 dr1["row_index"] = irow_index;
                 dr1["status"] = 1;
 
-                int iTop = (int)dr1["Top"];
-                int iBottom = (int)dr1["Bottom"];
-
                 Item item = new Item();
-                item.Top = iTop;
-                item.Bottom = iBottom;
+                item.Top = (int)dr1["Top"];
+                item.Bottom = (int)dr1["Bottom"];
                 lstItem.Add(item);
 
             }
@@ -1042,7 +1035,7 @@ namespace PDFLib
                         // A file cut short by a failed transfer is not kept, so the PDF is
                         // downloaded again on the next call.
                         File.Delete(strOutPutFile);
-                        if (ex.Message.ToString().Contains("Unable to connect to the remote server") && i < 2)
+                        if (ex.Message.Contains("Unable to connect to the remote server") && i < 2)
                         {
                             Thread.Sleep(1000);
                         }

@@ -100,8 +100,6 @@ namespace ValvoNix
 			// Fills manager.AllBooks and the web and local counts that the sections below are
 			// built from.
 			GobalInit.manager.obtainAllBooks("",false);
-			List<Book> allBooks = GobalInit.manager.AllBooks;
-			int totalSize = allBooks.Count;
 			int localN = GobalInit.manager.LocalBookNum;
 			int webN = GobalInit.manager.WebBookNum;
 
@@ -381,8 +379,6 @@ namespace ValvoNix
 		/// </summary>
 		public void refreshUI()
 		{
-			List<Book> allBooks = GobalInit.manager.AllBooks;
-			int totalSize = allBooks.Count;
 			int localN = GobalInit.manager.LocalBookNum;
 			int webN = GobalInit.manager.WebBookNum;
 			ListSectionCollection Sections = new ListSectionCollection();
@@ -651,12 +647,10 @@ namespace ValvoNix
 		
 		private void onShowing(object sender, EventArgs e)
 		{
-			LayoutOrientation orientation = _currentLayoutOrientation;
 		}
 		
 		private void onShown(object sender, EventArgs e)
 		{
-			LayoutOrientation orientation = _currentLayoutOrientation;
 		}
 
 		private Sce.Pss.HighLevel.UI.Panel sceneBackgroundPanel;

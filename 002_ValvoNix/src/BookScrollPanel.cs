@@ -103,10 +103,8 @@ namespace ValvoNix
 			}
 		}
 		
-		void t_loadBuffer (int pageIndex,int bufferIndex)
+		void t_loadBuffer (int requestingPage,int targetBuffer)
 		{
-			int requestingPage=pageIndex;
-			int targetBuffer= bufferIndex;
 			// Status and loadedPages are shared with the UI thread; the page number is written
 			// before T_PAGELOADED so the UI sees the finished label. A slot that requestPage gave
 			// another page meanwhile keeps T_REQUESTING, and the loop loads that page next.

@@ -89,12 +89,10 @@ namespace ValvoNix
 
 		public void InitializeDefaultEffect ()
 		{
-			LayoutOrientation orientation = _currentLayoutOrientation;
 		}
 
 		public void StartDefaultEffect ()
 		{
-			LayoutOrientation orientation = _currentLayoutOrientation;
 		}
 
 		public static ListPanelItem Creator ()

@@ -71,17 +71,17 @@ namespace ValvoNix
 			int buffertowrite=obj.t_bufferidx;
 
 			Console.WriteLine("load buffer: page:" +b_page+" buffertowrite"+buffertowrite);
-			string labelContent=bookManager.requestPageContent((int)b_page);
+			string labelContent=bookManager.requestPageContent(b_page);
 			
 			while (labelContent==null)
 			{
 				// The slot counts as empty while its page is still being fetched.
-				loadedPages[(int)buffertowrite]=NO_PAGES;
+				loadedPages[buffertowrite]=NO_PAGES;
 				labelContent=bookManager.requestPageContent(b_page);
 			}
 				
-			labelBuffer[(int)buffertowrite].Text=labelContent;
-			loadedPages[(int)buffertowrite]=b_page;
+			labelBuffer[buffertowrite].Text=labelContent;
+			loadedPages[buffertowrite]=b_page;
 
 		}
 
@@ -185,7 +185,7 @@ namespace ValvoNix
 									}
 
 									Console.WriteLine("switch buffers:get it!");
-									labelBuffer[(int)loadi].Visible=true;
+									labelBuffer[loadi].Visible=true;
 									busyIndicator.Visible=false;
 									this.AddChildLast(labelBuffer[loadi]);
 									prevPageinBuffer=loadi;

@@ -328,7 +328,7 @@ namespace ValvoNix {
         /// </summary>
         private void OnSliderValueChangeActionofRed(object sender, SliderValueChangeEventArgs e)
         {
-            this.ColorPanel.BackgroundColor = new UIColor((float)this.redSlider.Value / (float)this.redSlider.MaxValue,
+            this.ColorPanel.BackgroundColor = new UIColor(this.redSlider.Value / this.redSlider.MaxValue,
                 this.ColorPanel.BackgroundColor.G, this.ColorPanel.BackgroundColor.B, this.ColorPanel.BackgroundColor.A);
         }
         /// <summary>
@@ -337,7 +337,7 @@ namespace ValvoNix {
         private void OnSliderValueChangeActionofBlue(object sender, SliderValueChangeEventArgs e)
         {
             this.ColorPanel.BackgroundColor = new UIColor(this.ColorPanel.BackgroundColor.R, 
-                this.ColorPanel.BackgroundColor.G, (float)this.blueSlider.Value / (float)this.blueSlider.MaxValue,
+                this.ColorPanel.BackgroundColor.G, this.blueSlider.Value / this.blueSlider.MaxValue,
                 this.ColorPanel.BackgroundColor.A);
         }
         /// <summary>
@@ -346,7 +346,7 @@ namespace ValvoNix {
         private void OnSliderValueChangeActionofGreen(object sender, SliderValueChangeEventArgs e)
         {
             this.ColorPanel.BackgroundColor = new UIColor(this.ColorPanel.BackgroundColor.R,
-                (float)this.greenSlider.Value / (float)this.greenSlider.MaxValue, 
+                this.greenSlider.Value / this.greenSlider.MaxValue, 
                 this.ColorPanel.BackgroundColor.B, this.ColorPanel.BackgroundColor.A);
         }
 

@@ -316,7 +316,7 @@ namespace ValvoNix
                 BookLabel obj = o as BookLabel;
                 if (obj == null)
                     return false;
-                if ((Object)obj == (Object)this)
+                if (obj == this)
                     return true;
                 else if (obj.recordPage == recordPage && obj.bookname.Equals(bookname) && obj.preview.Equals(preview))
                     return true;

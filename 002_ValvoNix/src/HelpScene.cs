@@ -83,7 +83,7 @@ namespace ValvoNix
 				this.helpPanel.Clip = true;
 				// The alpha is zero, so the panel background is fully transparent and the
 				// background image shows through.
-				this.helpPanel.BackgroundColor = new UIColor(0.600000023841858f, 0.600000023841858f, 0.600000023841858f, 0);
+				this.helpPanel.BackgroundColor = new UIColor(0.6f, 0.6f, 0.6f, 0);
 				returnButtonBackImageBox.Image = new ImageAsset("/Application/assets/return.png");
 				this.returnButton.TextColor = new UIColor(0f, 0f, 0f, 1f);
 				this.returnButton.TextFont = new Sce.Pss.Core.Imaging.Font(Sce.Pss.Core.Imaging.FontAlias.System, 25, Sce.Pss.Core.Imaging.FontStyle.Regular);

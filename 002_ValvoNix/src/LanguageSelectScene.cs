@@ -328,64 +328,62 @@ private Button OKButton;
                     DesignHeight = 960;
                     backGroundImageBox.SetPosition(0F, 0F);
                     backGroundImageBox.SetSize(200F, 200F);
-                    // 85 is a combined value of Anchors flags, applied in the same way to every
-                    // widget.
-                    backGroundImageBox.Anchors = (Anchors)85;
+                    backGroundImageBox.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     backGroundImageBox.Visible = true;
                     chineseLabel.SetPosition(80F, 85F);
                     chineseLabel.SetSize(214F, 36F);
-                    chineseLabel.Anchors = (Anchors)85;
+                    chineseLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     chineseLabel.Visible = true;
                     englishLabel.SetPosition(9F, 193F);
                     englishLabel.SetSize(214F, 36F);
-                    englishLabel.Anchors = (Anchors)85;
+                    englishLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     englishLabel.Visible = true;
                     japaneseLabel.SetPosition(31F, 256F);
                     japaneseLabel.SetSize(214F, 36F);
-                    japaneseLabel.Anchors = (Anchors)85;
+                    japaneseLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     japaneseLabel.Visible = true;
                     CNImageBox.SetPosition(93F, 285F);
                     CNImageBox.SetSize(200F, 200F);
-                    CNImageBox.Anchors = (Anchors)85;
+                    CNImageBox.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     CNImageBox.Visible = true;
                     ENImageBox.SetPosition(256F, 174F);
                     ENImageBox.SetSize(200F, 200F);
-                    ENImageBox.Anchors = (Anchors)85;
+                    ENImageBox.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     ENImageBox.Visible = true;
                     JPImageBox.SetPosition(696F, 210F);
                     JPImageBox.SetSize(200F, 200F);
-                    JPImageBox.Anchors = (Anchors)85;
+                    JPImageBox.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     JPImageBox.Visible = true;
                     CNButton.SetPosition(90F, 286F);
                     CNButton.SetSize(214F, 56F);
-                    CNButton.Anchors = (Anchors)85;
+                    CNButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     CNButton.Visible = true;
 					
                     ENButton.SetPosition(90F, 286F);
                     ENButton.SetSize(214F, 56F);
-                    ENButton.Anchors = (Anchors)85;
+                    ENButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     ENButton.Visible = true;
 					
                     JPButton.SetPosition(90F, 286F);
                     JPButton.SetSize(214F, 56F);
-                    JPButton.Anchors = (Anchors)85;
+                    JPButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     JPButton.Visible = true;
 					
                     returnButtonBackImageBox.SetPosition(0F, 406F);
                     returnButtonBackImageBox.SetSize(200F, 200F);
-                    returnButtonBackImageBox.Anchors = (Anchors)85;
+                    returnButtonBackImageBox.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     returnButtonBackImageBox.Visible = true;
                     returnButton.SetPosition(0F, 488F);
                     returnButton.SetSize(214F, 56F);
-                    returnButton.Anchors = (Anchors)85;
+                    returnButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     returnButton.Visible = true;
                     OKImageBox.SetPosition(704F, 372F);
                     OKImageBox.SetSize(200F, 200F);
-                    OKImageBox.Anchors = (Anchors)85;
+                    OKImageBox.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     OKImageBox.Visible = true;
                     OKButton.SetPosition(626F, 421F);
                     OKButton.SetSize(214F, 56F);
-                    OKButton.Anchors = (Anchors)85;
+                    OKButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     OKButton.Visible = true;
                     break;
                 // Any orientation other than Portrait uses this landscape layout, which is the one
@@ -395,68 +393,68 @@ private Button OKButton;
                     DesignHeight = 544;
                     backGroundImageBox.SetPosition(0F, 0F);
                     backGroundImageBox.SetSize(960F, 544F);
-                    backGroundImageBox.Anchors = (Anchors)85;
+                    backGroundImageBox.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     backGroundImageBox.Visible = true;
                     chineseLabel.SetPosition(39F, 29F);
                     chineseLabel.SetSize(448F, 48F);
-                    chineseLabel.Anchors = (Anchors)85;
+                    chineseLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     chineseLabel.Visible = true;
                     englishLabel.SetPosition(39F, 81F);
                     englishLabel.SetSize(448F, 48F);
-                    englishLabel.Anchors = (Anchors)85;
+                    englishLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     englishLabel.Visible = true;
                     japaneseLabel.SetPosition(39F, 134F);
                     japaneseLabel.SetSize(448F, 48F);
-                    japaneseLabel.Anchors = (Anchors)85;
+                    japaneseLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     japaneseLabel.Visible = true;
                     CNImageBox.SetPosition(80F, 204F);
                     CNImageBox.SetSize(200F, 200F);
-                    CNImageBox.Anchors = (Anchors)85;
+                    CNImageBox.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     CNImageBox.Visible = true;
                     ENImageBox.SetPosition(380F, 204F);
                     ENImageBox.SetSize(200F, 200F);
-                    ENImageBox.Anchors = (Anchors)85;
+                    ENImageBox.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     ENImageBox.Visible = true;
                     JPImageBox.SetPosition(696F, 204F);
                     JPImageBox.SetSize(200F, 200F);
-                    JPImageBox.Anchors = (Anchors)85;
+                    JPImageBox.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     JPImageBox.Visible = true;
                     // Each transparent flag button lies inside its 200×200 flag image (15 px in
                     // from the left, 13 px down from the top) so taps on the flag reach the
                     // button.
                     CNButton.SetPosition(95F, 217F);
                     CNButton.SetSize(170F, 174F);
-                    CNButton.Anchors = (Anchors)85;
+                    CNButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     CNButton.Visible = true;
 					
                     ENButton.SetPosition(395F, 217F);
                     ENButton.SetSize(170F, 174F);
-                    ENButton.Anchors = (Anchors)85;
+                    ENButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     ENButton.Visible = true;
 					
                     JPButton.SetPosition(711F, 217F);
                     JPButton.SetSize(170F, 174F);
-                    JPButton.Anchors = (Anchors)85;
+                    JPButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     JPButton.Visible = true;
                     returnButtonBackImageBox.SetPosition(0F, 488F);
                     returnButtonBackImageBox.SetSize(56F, 56F);
-                    returnButtonBackImageBox.Anchors = (Anchors)85;
+                    returnButtonBackImageBox.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     returnButtonBackImageBox.Visible = true;
                     // The return button starts 30 px left of the screen edge, so only 56 of its 86
                     // px width are on screen, lined up with its 56×56 icon.
                     returnButton.SetPosition(-30F, 488F);
                     returnButton.SetSize(86F, 56F);
-                    returnButton.Anchors = (Anchors)85;
+                    returnButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     returnButton.Visible = true;
                     OKImageBox.SetPosition(904F, 488F);
                     OKImageBox.SetSize(56F, 56F);
-                    OKImageBox.Anchors = (Anchors)85;
+                    OKImageBox.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     OKImageBox.Visible = true;
                     // The OK button is 86 px wide from x 903, so 29 px of it lie past the 960 px
                     // right edge; the visible part covers the 56 px icon at x 904.
                     OKButton.SetPosition(903F, 488F);
                     OKButton.SetSize(86F, 56F);
-                    OKButton.Anchors = (Anchors)85;
+                    OKButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                     OKButton.Visible = true;
                     break;
             }

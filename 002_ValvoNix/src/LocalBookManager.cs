@@ -179,13 +179,11 @@ namespace ValvoNix
 		private string[] getFilePathList ()
 		{
 			List<string> filepaths = new List<string> ();
-			int count = 0;
 			foreach (FileInfo finfo in existFileInfo) {
 				// The suffix is matched without the dot, so a name like "notatxt" also passes.
 				// Book then classifies it as BOOKFORMAT_UNKNOWN.
 				if (finfo.Name.EndsWith ("txt") || finfo.Name.EndsWith ("TXT") || finfo.Name.EndsWith ("epub") || finfo.Name.EndsWith ("EPUB") || finfo.Name.EndsWith ("PDF") || finfo.Name.EndsWith ("pdf")) {
 					filepaths.Add (LocalBookManager.folderPath + "/" + finfo.Name);
-					count++;
 				}
 			}
 
@@ -195,11 +193,9 @@ namespace ValvoNix
 		private string[] getFileNameList ()
 		{
 			List<string> filenames = new List<string> ();
-			int count = 0;
 			foreach (FileInfo finfo in existFileInfo) {
 				if (finfo.Name.EndsWith ("txt") || finfo.Name.EndsWith ("TXT") || finfo.Name.EndsWith ("epub") || finfo.Name.EndsWith ("EPUB") || finfo.Name.EndsWith ("PDF") || finfo.Name.EndsWith ("pdf")) {
 					filenames.Add (finfo.Name);
-					count++;
 				}
 			}
 

@@ -527,7 +527,7 @@ namespace ValvoNix
             returnButton.TextColor = new UIColor(0.0f, 0.0f, 0.0f, 1.0f);
             returnButton.TextFont = new Font(GobalInit.FONT_PATH, 25, FontStyle.Regular);
             // A fully transparent filter lets the image placed underneath show through the button.
-            returnButton.BackgroundFilterColor = new UIColor(1.0f, 1.0f, 1.0f, 0.0f);;
+            returnButton.BackgroundFilterColor = new UIColor(1.0f, 1.0f, 1.0f, 0.0f);
 
             /// pageInfoLabel
             pageInfoLabel.TextColor = new UIColor(0.0f, 0.0f, 0.0f, 1.0f);
@@ -547,7 +547,7 @@ namespace ValvoNix
             /// jumpToButton
             jumpToButton.TextColor = new UIColor(0.0f, 0.0f, 0.0f, 1.0f);
             jumpToButton.TextFont = new Font(GobalInit.FONT_PATH, 20, FontStyle.Regular);
-            jumpToButton.BackgroundFilterColor = new UIColor(1.0f, 1.0f, 1.0f, 0.0f);;
+            jumpToButton.BackgroundFilterColor = new UIColor(1.0f, 1.0f, 1.0f, 0.0f);
 
 
             /// timeLabel
@@ -574,7 +574,7 @@ namespace ValvoNix
             /// helpButton
             helpButton.TextColor = new UIColor(0.0f, 0.0f, 0.0f, 1.0f);
             helpButton.TextFont = new Font(GobalInit.FONT_PATH, 25, FontStyle.Regular);
-            helpButton.BackgroundFilterColor = new UIColor(1.0f, 1.0f, 1.0f, 0.0f);;
+            helpButton.BackgroundFilterColor = new UIColor(1.0f, 1.0f, 1.0f, 0.0f);
 
 
             /// sceneBackgroundPanel
@@ -653,7 +653,7 @@ namespace ValvoNix
                         sceneBackgroundPanel.SetSize(544.0f, 960.0f);
                         // The background is anchored on all four sides so that it stretches with
                         // the scene.
-                        sceneBackgroundPanel.Anchors = (Anchors)(Anchors.Left | Anchors.Right | Anchors.Top | Anchors.Bottom);
+                        sceneBackgroundPanel.Anchors = Anchors.Left | Anchors.Right | Anchors.Top | Anchors.Bottom;
                         sceneBackgroundPanel.Visible = true;
                     
                         /// backgroundImg
@@ -661,85 +661,85 @@ namespace ValvoNix
                         backgroundImg.SetSize(200.0f, 200.0f);
                         // Anchors with Width and Height keep this widget's size when the scene is
                         // resized.
-                        backgroundImg.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        backgroundImg.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         backgroundImg.Visible = true;
                     
                         /// mainPanel
                         mainPanel.SetPosition(69.0f, 0.0f);
                         mainPanel.SetSize(100.0f, 100.0f);
-                        mainPanel.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        mainPanel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         mainPanel.Visible = true;
                     
                         /// progressBar
                         progressBar.SetPosition(326.0f, 517.0f);
                         progressBar.SetSize(362.0f, 16.0f);
-                        progressBar.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        progressBar.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         progressBar.Visible = true;
                     
                         /// returnBack
                         returnBack.SetPosition(-76.0f, 421.0f);
                         returnBack.SetSize(200.0f, 200.0f);
-                        returnBack.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        returnBack.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         returnBack.Visible = true;
                     
                         /// returnButton
                         returnButton.SetPosition(0.0f, 488.0f);
                         returnButton.SetSize(214.0f, 56.0f);
-                        returnButton.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        returnButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         returnButton.Visible = true;
                     
                         /// pageInfoLabel
                         pageInfoLabel.SetPosition(86.0f, 508.0f);
                         pageInfoLabel.SetSize(214.0f, 36.0f);
-                        pageInfoLabel.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        pageInfoLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         pageInfoLabel.Visible = true;
                     
                         /// fileNameLabel
                         fileNameLabel.SetPosition(86.0f, 506.0f);
                         fileNameLabel.SetSize(214.0f, 36.0f);
-                        fileNameLabel.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        fileNameLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         fileNameLabel.Visible = true;
                     
                         /// JumpToback
                         JumpToback.SetPosition(850.0f, 451.0f);
                         JumpToback.SetSize(200.0f, 200.0f);
-                        JumpToback.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        JumpToback.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         JumpToback.Visible = true;
                     
                         /// jumpToButton
                         jumpToButton.SetPosition(809.0f, 487.0f);
                         jumpToButton.SetSize(214.0f, 56.0f);
-                        jumpToButton.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        jumpToButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         jumpToButton.Visible = true;
                     
                         /// timeLabel
                         timeLabel.SetPosition(732.0f, 488.0f);
                         timeLabel.SetSize(214.0f, 36.0f);
-                        timeLabel.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        timeLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         timeLabel.Visible = true;
                     
                         /// pagenumEdit
                         pagenumEdit.SetPosition(609.0f, 495.0f);
                         pagenumEdit.SetSize(360.0f, 56.0f);
-                        pagenumEdit.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        pagenumEdit.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         pagenumEdit.Visible = true;
                     
                         /// instructionLabel
                         instructionLabel.SetPosition(86.0f, 488.0f);
                         instructionLabel.SetSize(214.0f, 36.0f);
-                        instructionLabel.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        instructionLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         instructionLabel.Visible = true;
                     
                         /// helpBack
                         helpBack.SetPosition(727.0f, -20.0f);
                         helpBack.SetSize(200.0f, 200.0f);
-                        helpBack.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        helpBack.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         helpBack.Visible = true;
                     
                         /// helpButton
                         helpButton.SetPosition(352.0f, 142.0f);
                         helpButton.SetSize(214.0f, 56.0f);
-                        helpButton.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        helpButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         helpButton.Visible = true;
                     
                     }
@@ -754,13 +754,13 @@ namespace ValvoNix
                         /// sceneBackgroundPanel
                         sceneBackgroundPanel.SetPosition(0.0f, 0.0f);
                         sceneBackgroundPanel.SetSize(960.0f, 544.0f);
-                        sceneBackgroundPanel.Anchors = (Anchors)(Anchors.Left | Anchors.Right | Anchors.Top | Anchors.Bottom);
+                        sceneBackgroundPanel.Anchors = Anchors.Left | Anchors.Right | Anchors.Top | Anchors.Bottom;
                         sceneBackgroundPanel.Visible = true;
                     
                         /// backgroundImg
                         backgroundImg.SetPosition(-1.0f, 0.0f);
                         backgroundImg.SetSize(961.0f, 544.0f);
-                        backgroundImg.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        backgroundImg.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         backgroundImg.Visible = true;
                     
                         /// mainPanel
@@ -768,80 +768,80 @@ namespace ValvoNix
                         // The text panel stops at 488, leaving the bottom strip for the bar and
                         // the controls.
                         mainPanel.SetSize(961.0f, 488.0f);
-                        mainPanel.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        mainPanel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         mainPanel.Visible = true;
                     
                         /// progressBar
                         progressBar.SetPosition(0.0f, 478.0f);
                         // The bar starts at 478, so its top overlaps the text panel by 10 units.
                         progressBar.SetSize(960.0f, 24.0f);
-                        progressBar.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        progressBar.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         progressBar.Visible = true;
                     
                         /// returnBack
                         returnBack.SetPosition(0.0f, 488.0f);
                         returnBack.SetSize(56.0f, 56.0f);
-                        returnBack.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        returnBack.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         returnBack.Visible = true;
                     
                         /// returnButton
                         returnButton.SetPosition(-30.0f, 488.0f);
                         returnButton.SetSize(86.0f, 56.0f);
-                        returnButton.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        returnButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         returnButton.Visible = true;
                     
                         /// pageInfoLabel
                         pageInfoLabel.SetPosition(851.0f, 507.0f);
                         pageInfoLabel.SetSize(56.0f, 35.0f);
-                        pageInfoLabel.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        pageInfoLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         pageInfoLabel.Visible = true;
                     
                         /// fileNameLabel
                         fileNameLabel.SetPosition(79.0f, 502.0f);
                         fileNameLabel.SetSize(361.0f, 35.0f);
-                        fileNameLabel.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        fileNameLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         fileNameLabel.Visible = true;
                     
                         /// JumpToback
                         JumpToback.SetPosition(905.0f, 488.0f);
                         JumpToback.SetSize(56.0f, 56.0f);
-                        JumpToback.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        JumpToback.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         JumpToback.Visible = true;
                     
                         /// jumpToButton
                         jumpToButton.SetPosition(905.0f, 488.0f);
                         jumpToButton.SetSize(86.0f, 56.0f);
-                        jumpToButton.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        jumpToButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         jumpToButton.Visible = true;
                     
                         /// timeLabel
                         timeLabel.SetPosition(630.0f, 505.0f);
                         timeLabel.SetSize(87.0f, 28.0f);
-                        timeLabel.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        timeLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         timeLabel.Visible = true;
                     
                         /// pagenumEdit
                         pagenumEdit.SetPosition(763.0f, 498.0f);
                         pagenumEdit.SetSize(90.0f, 56.0f);
-                        pagenumEdit.Anchors = (Anchors)(Anchors.Top | Anchors.Left | Anchors.Width);
+                        pagenumEdit.Anchors = Anchors.Top | Anchors.Left | Anchors.Width;
                         pagenumEdit.Visible = true;
                     
                         /// instructionLabel
                         instructionLabel.SetPosition(10.0f, -72.0f);
                         instructionLabel.SetSize(61.0f, 48.0f);
-                        instructionLabel.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        instructionLabel.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         instructionLabel.Visible = true;
                     
                         /// helpBack
                         helpBack.SetPosition(904.0f, 0.0f);
                         helpBack.SetSize(56.0f, 56.0f);
-                        helpBack.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        helpBack.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         helpBack.Visible = true;
                     
                         /// helpButton
                         helpButton.SetPosition(904.0f, 0.0f);
                         helpButton.SetSize(86.0f, 56.0f);
-                        helpButton.Anchors = (Anchors)(Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width);
+                        helpButton.Anchors = Anchors.Top | Anchors.Height | Anchors.Left | Anchors.Width;
                         helpButton.Visible = true;
                     
                     }

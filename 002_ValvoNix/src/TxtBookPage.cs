@@ -36,7 +36,7 @@ namespace ValvoNix
 
         private void loadConfiguration()
         {
-            textLabel.Width = (float)ConfigStorage.getIntValue( "PageWidth" );
+            textLabel.Width = ConfigStorage.getIntValue( "PageWidth" );
             textLabel.Height = ConfigStorage.getFloatValue( "PageHeight" );
             textLabel.Font = ConfigStorage.getFont( "PageFont" );
             textLabel.TextColor = ConfigStorage.getColor( "PageTextColor" );

@@ -214,7 +214,7 @@ namespace ValvoNix
             pageContent = pageContent.Substring( 0, Math.Min( 30, pageContent.Length ) );
             pageContent = pageContent.Replace( "\n", " " );
             // The ratio uses maxPage, which is -1 while loading is still in progress.
-            return ConfigStorage.addLabel( currentBook, currentPage, (float)currentPage / (float)maxPage, pageContent );
+            return ConfigStorage.addLabel( currentBook, currentPage, (float)currentPage / maxPage, pageContent );
         }
 
         public TxtBookPage requestPages( int pageIdx )

@@ -200,7 +200,6 @@ namespace ValvoNix
 				//copy
 				while ((line=reader.ReadLine ()) != null) {
 					line += "\n";
-					byte[] bLine = System.Text.Encoding.UTF8.GetBytes (line);
 					sw.Write (line);
 				}
 
