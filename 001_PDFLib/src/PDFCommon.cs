@@ -722,12 +722,12 @@ namespace PDFLib
 
                         foreach (DataRow dtr in dtGroupText.Select("", "Top ASC"))
                         {
-                            int iWidth = (int)dtr["Bottom"] - (int)dtr["Top"];
+                            int iHeight = (int)dtr["Bottom"] - (int)dtr["Top"];
                             int iTopTemp = (int)dtr["Top"];
                             // Within the group, fragments whose Top lies within half a line height
                             // of this one are snapped to its Top and Bottom. That lets the
                             // ordering below treat them as one line.
-                            foreach (DataRow drtemp in dtGroupText.Select(string.Format("Top>={0} and Top <={1} and status=1", iTopTemp - iWidth / 2, iTopTemp + iWidth / 2), "Top ASC"))
+                            foreach (DataRow drtemp in dtGroupText.Select(string.Format("Top>={0} and Top <={1} and status=1", iTopTemp - iHeight / 2, iTopTemp + iHeight / 2), "Top ASC"))
                             {
                                 drtemp["Top"] = dtr["Top"];
                                 drtemp["Bottom"] = dtr["Bottom"];

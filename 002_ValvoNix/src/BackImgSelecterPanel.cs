@@ -13,7 +13,7 @@ namespace ValvoNix
 		
 		private LayoutOrientation _currentLayoutOrientation;
 		private int imgidx;
-		private SettingsScene s;
+		private SettingsScene settingsScene;
 		private void InitializeWidget()
 		{
 			InitializeWidget(LayoutOrientation.Horizontal);
@@ -106,13 +106,13 @@ namespace ValvoNix
 		}
 		
 		/// <summary>
-		/// imgidx and s are only stored here; target is shown as the preview. As in the list row,
+		/// imgidx and settingsScene are only stored here; target is shown as the preview. As in the list row,
 		/// the localized caption is assigned after InitializeWidget so UpdateLanguage's placeholder
 		/// does not replace it.
 		/// </summary>
-		public BackImgSelecterPanel (SettingsScene s ,ImageAsset target , int imgidx)
+		public BackImgSelecterPanel (SettingsScene settingsScene ,ImageAsset target , int imgidx)
 		{
-			this.s = s;
+			this.settingsScene = settingsScene;
 			this.imgidx = imgidx;
 			InitializeWidget();
 			ImageBox_1.Image = target;
@@ -122,7 +122,7 @@ namespace ValvoNix
 
 		public  void HandlebackImgSelecterButtonAction (object sender, TouchEventArgs e)
 		{
-			s.chooseImageBackground();
+			settingsScene.chooseImageBackground();
 
 		}
 	}

@@ -80,8 +80,8 @@ namespace ValvoNix
 				return File.OpenText (bookPath);
 			} else if (bookFormat == BOOKFORMAT_EPUB) {
 				fs = File.OpenRead (bookPath);
-				tmpe = new Epub (fs);
-				return tmpe.openStream ();
+				epub = new Epub (fs);
+				return epub.openStream ();
 			} else if (bookFormat == BOOKFORMAT_PDF) {
 				
 					fs = File.OpenRead (bookPath);
@@ -91,7 +91,6 @@ namespace ValvoNix
 							PdfReaderContentParser parser = new PdfReaderContentParser (iPdfReader);
 							StringBuilder bulder = new StringBuilder ();
 
-							SimpleTextExtractionStrategy iSimpleTextExtractionStrategy = new SimpleTextExtractionStrategy ();
 							GC.Collect();
 							// Only the first 20 pages are extracted, or fewer if the PDF is
 							// shorter. A 5-page file yields pages 1 to 5 and a 300-page file
@@ -164,7 +163,7 @@ namespace ValvoNix
 		}
 
 		private FileStream fs;
-		private Epub tmpe;
+		private Epub epub;
 
 		/// <summary>
 		/// This releases only what openStream created. Calling it without a prior open does
@@ -172,8 +171,8 @@ namespace ValvoNix
 		/// </summary>
 		public void Dispose ()
 		{
-			if (tmpe != null) {
-				tmpe.Dispose ();
+			if (epub != null) {
+				epub.Dispose ();
 			}
 			if (fs != null) {
 				fs.Close ();

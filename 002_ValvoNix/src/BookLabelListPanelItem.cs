@@ -9,7 +9,7 @@ namespace ValvoNix
 	public class BookLabelListPanelItem : ListPanelItem
 	{
 		private BookLabel blabel ;
-		private Dialog p;
+		private Dialog parentDialog;
 		private Button jumpToPageButton;
 		
 		private Label dateLabel;
@@ -31,7 +31,7 @@ namespace ValvoNix
 		/// </summary>
 		public void initilizeContent(BookLabel bl , Dialog parent){
 			blabel = bl;
-			p = parent;
+			parentDialog = parent;
 			// Shows the saved page number followed by the preview text; the date label below uses
 			// the default ToString of addtime.
 			labelInfo.Text = "第"+bl.recordPage+" 页:   " + bl.preview;
@@ -44,7 +44,7 @@ namespace ValvoNix
 		/// <summary>
 		/// The jump only happens when the current scene is a ReadStaticScene; in any other scene
 		/// the press still closes the dialog. Requires initilizeContent to have run first, since
-		/// blabel and p are read here.
+		/// blabel and parentDialog are read here.
 		/// </summary>
 		public void HandleJumpToButtionAction (object sender, TouchEventArgs e)
 		{
@@ -56,7 +56,7 @@ namespace ValvoNix
 			}
 			// Hiding the dialog comes after the jump so the reader scene already shows the new
 			// page when the list closes.
-			p.Hide();
+			parentDialog.Hide();
 		}
 		
 		private void InitializeWidget()

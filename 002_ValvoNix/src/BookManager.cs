@@ -106,38 +106,38 @@ namespace ValvoNix
 		/// </summary>
 		public bool syncAll ()
 		{
-			int _t = webSyncer.syncAllBooks ();
+			int result = webSyncer.syncAllBooks ();
 			
 			this.obtainAllBooks ("", false);
 			
-			return _t == WebBookManager.IMPORT_SUCCESSFUL;
+			return result == WebBookManager.IMPORT_SUCCESSFUL;
 		}
 
 		public bool syncSelected (Book b)
 		{
-			int _t = webSyncer.syncSelectedBooks (b);
+			int result = webSyncer.syncSelectedBooks (b);
 			
 			this.obtainAllBooks ("", false);
 			
-			return _t == WebBookManager.IMPORT_SUCCESSFUL;
+			return result == WebBookManager.IMPORT_SUCCESSFUL;
 		}
 
 		public bool deleteAll ()
 		{
-			bool _t = localReader.deleteAllBooks ();
+			bool result = localReader.deleteAllBooks ();
 			
 			this.obtainAllBooks ("", false);
 			
-			return _t;
+			return result;
 		}
 
 		public bool deleteSingle (Book b)
 		{
-			bool _t = localReader.deleteSingleBook (b);
+			bool result = localReader.deleteSingleBook (b);
 			
 			this.obtainAllBooks ("", false);
 			
-			return _t;
+			return result;
 		}
 	}
 }

@@ -54,21 +54,21 @@ namespace ValvoNix {
             this.okButton.TextColor = new UIColor (0f, 0f, 0f, 1f);
             this.okButton.TextFont = new Sce.Pss.Core.Imaging.Font (GobalInit.FONT_PATH, 25, Sce.Pss.Core.Imaging.FontStyle.Regular);
             this.okButton.Style = ButtonStyle.Custom;
-            CustomButtonImageSettings CustomButtonImageSettings1 = new CustomButtonImageSettings ();
-            CustomButtonImageSettings1.BackgroundNormalImage = new ImageAsset ("/Application/assets/button_normal.png");
-            CustomButtonImageSettings1.BackgroundPressedImage = new ImageAsset ("/Application/assets/button_pressed.png");
-            CustomButtonImageSettings1.BackgroundDisabledImage = null;
-            CustomButtonImageSettings1.BackgroundNinePatchMargin = new NinePatchMargin (42, 19, 42, 19);
-            this.okButton.CustomImage = CustomButtonImageSettings1; 
+            CustomButtonImageSettings okButtonCustomImageSettings = new CustomButtonImageSettings ();
+            okButtonCustomImageSettings.BackgroundNormalImage = new ImageAsset ("/Application/assets/button_normal.png");
+            okButtonCustomImageSettings.BackgroundPressedImage = new ImageAsset ("/Application/assets/button_pressed.png");
+            okButtonCustomImageSettings.BackgroundDisabledImage = null;
+            okButtonCustomImageSettings.BackgroundNinePatchMargin = new NinePatchMargin (42, 19, 42, 19);
+            this.okButton.CustomImage = okButtonCustomImageSettings; 
             this.returnButton.TextColor = new UIColor (0f, 0f, 0f, 1f);
             this.returnButton.TextFont = new Sce.Pss.Core.Imaging.Font (GobalInit.FONT_PATH, 25, Sce.Pss.Core.Imaging.FontStyle.Regular);
             this.returnButton.Style = ButtonStyle.Custom;
-            CustomButtonImageSettings CustomButtonImageSettings2 = new CustomButtonImageSettings ();
-            CustomButtonImageSettings2.BackgroundNormalImage = new ImageAsset ("/Application/assets/button_normal.png");
-            CustomButtonImageSettings2.BackgroundPressedImage = new ImageAsset ("/Application/assets/button_pressed.png");
-            CustomButtonImageSettings2.BackgroundDisabledImage = null;
-            CustomButtonImageSettings2.BackgroundNinePatchMargin = new NinePatchMargin (42, 19, 42, 19);
-            this.returnButton.CustomImage = CustomButtonImageSettings2; 
+            CustomButtonImageSettings returnButtonCustomImageSettings = new CustomButtonImageSettings ();
+            returnButtonCustomImageSettings.BackgroundNormalImage = new ImageAsset ("/Application/assets/button_normal.png");
+            returnButtonCustomImageSettings.BackgroundPressedImage = new ImageAsset ("/Application/assets/button_pressed.png");
+            returnButtonCustomImageSettings.BackgroundDisabledImage = null;
+            returnButtonCustomImageSettings.BackgroundNinePatchMargin = new NinePatchMargin (42, 19, 42, 19);
+            this.returnButton.CustomImage = returnButtonCustomImageSettings; 
             this.redLabel.TextColor = new UIColor (1f, 0f, 0f, 1f);
             this.redLabel.Font = new Sce.Pss.Core.Imaging.Font (GobalInit.FONT_PATH, 25, Sce.Pss.Core.Imaging.FontStyle.Regular);
             this.redLabel.LineBreak = LineBreak.Character;
@@ -273,10 +273,10 @@ namespace ValvoNix {
         /// The scene is cast with "as", so a scene that is not a SettingsScene leaves parent null,
         /// and OK will then throw when it calls refreshPreview.
         /// </summary>
-        public ColorPickerDialog(Scene s, Panel currentPanel) : base(null, null)
+        public ColorPickerDialog(Scene scene, Panel currentPanel) : base(null, null)
         {
             this.currentPanel = currentPanel;
-            this.parent = s as SettingsScene;
+            this.parent = scene as SettingsScene;
             this.InitializeWidget();
             // The color is copied into the swatch before the sliders are set from it. The slider
             // handlers are attached only later, in InitializeAction, so setting these start values

@@ -78,11 +78,11 @@ namespace ValvoNix
 
         public void resetAllStates()
         {
-            int width = ConfigStorage.getIntValue( "PageHeight" );
+            int height = ConfigStorage.getIntValue( "PageHeight" );
             Font font = ConfigStorage.getFont( "PageFont" );
             // Rows per page come from the configured height over the font size, minus one row of
             // margin; a height of 500 at size 25 gives 19.
-            pageColnum = width / font.Size - 1;
+            pageColnum = height / font.Size - 1;
             // Characters per row assume a fixed width of 850; at size 25 that gives 33.
             wordperCol = 850 / font.Size - 1;
             isLoaded = false;

@@ -17,7 +17,7 @@ namespace ValvoNix{
 public class WelcomeScene : Scene
   {
     private Sce.Pss.HighLevel.UI.ImageAsset deafultCover;
-    private AboutDialog a;
+    private AboutDialog aboutDialog;
     
    
     
@@ -74,8 +74,8 @@ public class WelcomeScene : Scene
             refreshBooks(true);
 			
             // Must be assigned before initLanguage runs, because that method calls
-            // a.initLanguage().
-            a= new AboutDialog();
+            // aboutDialog.initLanguage().
+            aboutDialog= new AboutDialog();
 			
 			loadConfiguration();
     	}
@@ -124,7 +124,7 @@ public class WelcomeScene : Scene
 ;
             this.copyright.Text =LanguageTable.getStr(StrLanguage.WelS_CopyRight);
             this.importBook.Text =LanguageTable.getStr(StrLanguage.WelS_ImportBook);
-			a.initLanguage();
+			aboutDialog.initLanguage();
         }
         
         protected override void
@@ -162,7 +162,7 @@ public class WelcomeScene : Scene
         }
 		private void HandleAboutButtonAction(System.Object sender, TouchEventArgs e)
         {
-        	a.Show();
+        	aboutDialog.Show();
         
         }
         private void HandleHelpButtonAction(System.Object sender, TouchEventArgs e)
