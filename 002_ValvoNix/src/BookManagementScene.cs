@@ -85,12 +85,12 @@ namespace ValvoNix
 
 		private void loadConfiguration()
 		{
-			this.address.Text = ConfigStorage.getStringValue("serverAddress");
+			this.address.Text = ConfigStorage.getStringValue(ConfigStorage.CONFIG_KEY_SERVER_ADDRESS);
 		}
 
 		private void storeConfiguration()
 		{
-			ConfigStorage.setStringValue("serverAddress", this.address.Text);
+			ConfigStorage.setStringValue(ConfigStorage.CONFIG_KEY_SERVER_ADDRESS, this.address.Text);
 			ConfigStorage.writeGobalConfig();
 			ConfigStorage.writeLabeltoFile();
 		}

@@ -89,8 +89,8 @@ namespace ValvoNix
 
 		void loadConfiguration ()
 		{
-			PanelHeight=ConfigStorage.getIntValue("PageHeight");
-			PanelWidth=ConfigStorage.getIntValue("PageWidth");
+			PanelHeight=ConfigStorage.getIntValue(ConfigStorage.CONFIG_KEY_PAGE_HEIGHT);
+			PanelWidth=ConfigStorage.getIntValue(ConfigStorage.CONFIG_KEY_PAGE_WIDTH);
 			PanelColor=new UIColor(0.0f,0.0f,0.0f,0f);
 		}
 

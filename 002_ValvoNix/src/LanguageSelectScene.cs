@@ -78,7 +78,7 @@ namespace ValvoNix
 			// The stored value is used directly as an index into labels, imageBoxs and
 			// pressedImages, so it must be 0, 1 or 2 (Chinese, English, Japanese); any other value
 			// throws IndexOutOfRangeException from the constructor.
-			languageId = ConfigStorage.getIntValue("language");
+			languageId = ConfigStorage.getIntValue(ConfigStorage.CONFIG_KEY_LANGUAGE);
 			labels[languageId].Alpha = 1.0F;
 			labels[languageId].TextColor = new UIColor(1.0F, 0.0F, 0.0F, 1.0F);
 			imageBoxs[languageId].Image = pressedImages[languageId];
@@ -152,7 +152,7 @@ namespace ValvoNix
 			{
 				// Order matters: the value must be stored before LanguageTable reloads and before
 				// the parent refreshes its texts, or they would still read the old language.
-				ConfigStorage.setIntValue("language", languageId);
+				ConfigStorage.setIntValue(ConfigStorage.CONFIG_KEY_LANGUAGE, languageId);
 				LanguageTable.loadConfiguration();
                 if (parent != null)
                 {

@@ -240,7 +240,7 @@ namespace ValvoNix
 		{
 			int currLang;
 			
-			currLang = ConfigStorage.getIntValue("language");
+			currLang = ConfigStorage.getIntValue(ConfigStorage.CONFIG_KEY_LANGUAGE);
 			switch(currLang)
 			{
 			case 0:

@@ -109,7 +109,7 @@ namespace ValvoNix
         {
             // Only the value 1 shows the background image. Any other value hides it and uses the
             // stored page color instead.
-            int bAlloImgBackgroudn = ConfigStorage.getIntValue("AllowimgBackgound");
+            int bAlloImgBackgroudn = ConfigStorage.getIntValue(ConfigStorage.CONFIG_KEY_PAGE_ALLOWIMGBACKGROUND);
             if (bAlloImgBackgroudn == 1)
             {
                 this.backgroundImg.Alpha = 1.0f;
@@ -117,7 +117,7 @@ namespace ValvoNix
             else
             {
                 this.backgroundImg.Alpha = 0;
-                this.sceneBackgroundPanel.BackgroundColor = ConfigStorage.getColor("PageBackGroundColor");
+                this.sceneBackgroundPanel.BackgroundColor = ConfigStorage.getColor(ConfigStorage.CONFIG_KEY_PAGE_BACKGROUNDCOLOR);
             }
             
         }

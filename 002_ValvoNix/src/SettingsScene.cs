@@ -93,9 +93,9 @@ namespace ValvoNix
 
 		private void loadConfiguration()
 		{
-			colorShowerPanel.BackgroundColor = ConfigStorage.getColor("PageBackGroundColor");
-			colorShowerPanel2.BackgroundColor = ConfigStorage.getColor("PageTextColor");
-			allowbackimg = ConfigStorage.getIntValue("AllowimgBackgound");
+			colorShowerPanel.BackgroundColor = ConfigStorage.getColor(ConfigStorage.CONFIG_KEY_PAGE_BACKGROUNDCOLOR);
+			colorShowerPanel2.BackgroundColor = ConfigStorage.getColor(ConfigStorage.CONFIG_KEY_PAGE_TEXTCOLOR);
+			allowbackimg = ConfigStorage.getIntValue(ConfigStorage.CONFIG_KEY_PAGE_ALLOWIMGBACKGROUND);
 
 			previewPanel.BackgroundColor = colorShowerPanel.BackgroundColor;
 			previewLabel.TextColor = colorShowerPanel2.BackgroundColor;
@@ -113,7 +113,7 @@ namespace ValvoNix
 				previewbackImg.Alpha = 0f;
 			}
 
-			Font fnt = ConfigStorage.getFont("PageFont");
+			Font fnt = ConfigStorage.getFont(ConfigStorage.CONFIG_KEY_PAGE_FONT);
 			int size = fnt.Size;
 
 			// Matches the saved size against the selector text. If the size is not in the list,
@@ -146,11 +146,11 @@ namespace ValvoNix
 
 		private void writeConfiguration()
 		{
-			ConfigStorage.setColor("PageBackGroundColor", colorShowerPanel.BackgroundColor);
-			ConfigStorage.setColor("PageTextColor", colorShowerPanel2.BackgroundColor);
-			ConfigStorage.setIntValue("AllowimgBackgound", allowbackimg);
+			ConfigStorage.setColor(ConfigStorage.CONFIG_KEY_PAGE_BACKGROUNDCOLOR, colorShowerPanel.BackgroundColor);
+			ConfigStorage.setColor(ConfigStorage.CONFIG_KEY_PAGE_TEXTCOLOR, colorShowerPanel2.BackgroundColor);
+			ConfigStorage.setIntValue(ConfigStorage.CONFIG_KEY_PAGE_ALLOWIMGBACKGROUND, allowbackimg);
 			// The size is saved as text, so a preview at 28 is stored as "28".
-			ConfigStorage.setFont("PageFont",GobalInit.FONT_PATH,previewLabel.Font.Size.ToString());
+			ConfigStorage.setFont(ConfigStorage.CONFIG_KEY_PAGE_FONT,GobalInit.FONT_PATH,previewLabel.Font.Size.ToString());
 			ConfigStorage.writeGobalConfig();
 		}
 
@@ -229,10 +229,10 @@ namespace ValvoNix
 		{
 			// This writes the defaults to storage without saving the file; loadConfiguration then
 			// reads them back into the widgets. The font size is not reset.
-			ConfigStorage.setColor("PageTextColor",GobalInit.defaultTxtColor);
-			ConfigStorage.setColor("PageBackGroundColor",GobalInit.defaultBackColor);
-			ConfigStorage.setIntValue("AllowimgBackgound",1);
-			ConfigStorage.setStringValue("BackGroundImage","/Application/assets/manage_background.png");
+			ConfigStorage.setColor(ConfigStorage.CONFIG_KEY_PAGE_TEXTCOLOR,GobalInit.defaultTxtColor);
+			ConfigStorage.setColor(ConfigStorage.CONFIG_KEY_PAGE_BACKGROUNDCOLOR,GobalInit.defaultBackColor);
+			ConfigStorage.setIntValue(ConfigStorage.CONFIG_KEY_PAGE_ALLOWIMGBACKGROUND,1);
+			ConfigStorage.setStringValue(ConfigStorage.CONFIG_KEY_PAGE_BACKGROUNDIMAGE,"/Application/assets/manage_background.png");
 
 			loadConfiguration();
 		}

@@ -36,10 +36,10 @@ namespace ValvoNix
 
         private void loadConfiguration()
         {
-            textLabel.Width = ConfigStorage.getIntValue( "PageWidth" );
-            textLabel.Height = ConfigStorage.getFloatValue( "PageHeight" );
-            textLabel.Font = ConfigStorage.getFont( "PageFont" );
-            textLabel.TextColor = ConfigStorage.getColor( "PageTextColor" );
+            textLabel.Width = ConfigStorage.getIntValue( ConfigStorage.CONFIG_KEY_PAGE_WIDTH );
+            textLabel.Height = ConfigStorage.getFloatValue( ConfigStorage.CONFIG_KEY_PAGE_HEIGHT );
+            textLabel.Font = ConfigStorage.getFont( ConfigStorage.CONFIG_KEY_PAGE_FONT );
+            textLabel.TextColor = ConfigStorage.getColor( ConfigStorage.CONFIG_KEY_PAGE_TEXTCOLOR );
             // A fully transparent background lets the page behind show through the text.
             textLabel.BackgroundColor = new Sce.Pss.HighLevel.UI.UIColor( 0, 0, 0, 0 );
         }

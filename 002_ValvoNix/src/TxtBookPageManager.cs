@@ -78,8 +78,8 @@ namespace ValvoNix
 
         public void resetAllStates()
         {
-            int height = ConfigStorage.getIntValue( "PageHeight" );
-            Font font = ConfigStorage.getFont( "PageFont" );
+            int height = ConfigStorage.getIntValue( ConfigStorage.CONFIG_KEY_PAGE_HEIGHT );
+            Font font = ConfigStorage.getFont( ConfigStorage.CONFIG_KEY_PAGE_FONT );
             // Rows per page come from the configured height over the font size, minus one row of
             // margin; a height of 500 at size 25 gives 19.
             pageColnum = height / font.Size - 1;
