@@ -106,9 +106,9 @@ namespace ValvoNix
 		}
 		
 		/// <summary>
-		/// imgidx and settingsScene are only stored here; target is shown as the preview. As in the list row,
-		/// the localized caption is assigned after InitializeWidget so UpdateLanguage's placeholder
-		/// does not replace it.
+		/// imgidx and settingsScene are only stored here; target is shown as the preview. As in the
+		/// list row, the localized caption is assigned after InitializeWidget so UpdateLanguage's
+		/// placeholder does not replace it.
 		/// </summary>
 		public BackImgSelecterPanel (SettingsScene settingsScene ,ImageAsset target , int imgidx)
 		{
